@@ -8,7 +8,7 @@ namespace mainlib
         //檢查使用者是否可用此選單: 1 可用, 0 不可用 (Web.config appSettings: 選單 = 使用者,使用者)
         public int CheckUserMenu(string userId, string menuId)
         {
-            string users = ConfigurationManager.AppSettings[menuId ?? ""];
+            string users = ConfigurationManager.AppSettings[menuId];
             if (users == null)
             {
                 return 0;
