@@ -3,7 +3,6 @@
 <html>
 <head runat="server">
     <meta charset="utf-8" />
-    <title>Sample2XLS</title>
 </head>
 <body>
     <form id="form1" runat="server">

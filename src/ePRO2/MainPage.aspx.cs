@@ -38,7 +38,7 @@ public partial class Sample2XLS : System.Web.UI.Page
                         ctl = null;
                     }
                 }
-                else
+                if (ctl == null)
                 {
                     ctl = FindControl<T>(ctlChild, id);
                     if (ctl != null)
@@ -60,7 +60,7 @@ public partial class Sample2XLS : System.Web.UI.Page
         mainlib.mainfunc cMain = new mainlib.mainfunc();
         if (!Page.IsPostBack)
         {
-            if (cMain.CheckUserMenu(Session["LoginUserId"].ToString(), Request.QueryString["Sel"]) == 0)
+            if (cMain.CheckUserMenu(Session["LoginUserId"]?.ToString(), Request.QueryString["Sel"]) == 0)
             {
                 Response.Redirect("MainPage.aspx?Sel=Sample2XLS");//1.檢查
             }
