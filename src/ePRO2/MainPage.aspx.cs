@@ -80,14 +80,14 @@ public partial class Sample2XLS : System.Web.UI.Page
         FileStream file = new FileStream(serverPath, FileMode.Open, FileAccess.Read);
         IWorkbook workbook = new XSSFWorkbook(file);//xlsx
         int rowidx;
-        ISheet hssfSheet = workbook.GetSheetAt(1);
+        ISheet sheet = workbook.GetSheetAt(1);
         for (rowidx = 3; rowidx < (3+10); rowidx++)
         {
-            hssfSheet.GetRow(rowidx).GetCell(0).SetCellValue(string.Format("ABC({0})", rowidx));
-            hssfSheet.GetRow(rowidx).GetCell(3).SetCellValue(100);
-            hssfSheet.GetRow(rowidx).GetCell(6).SetCellValue(200);
+            sheet.GetRow(rowidx).GetCell(0).SetCellValue(string.Format("ABC({0})", rowidx));
+            sheet.GetRow(rowidx).GetCell(3).SetCellValue(100);
+            sheet.GetRow(rowidx).GetCell(6).SetCellValue(200);
         }
-        hssfSheet.ForceFormulaRecalculation = true;
+        sheet.ForceFormulaRecalculation = true;
  
         string repNameFull = "Rpt.xlsx";
         Response.AddHeader("Content-Disposition", "attachment;filename=" + HttpUtility.UrlEncode(repNameFull, System.Text.Encoding.UTF8));
