@@ -66,11 +66,11 @@ public partial class Sample2XLS : System.Web.UI.Page
             }
         }
     }
-    private int COSNT_SUCCEED = 0;
-    private int COSNT_FAILURE = 1;
-    private string COSNT_L1 = "1";
-    private string COSNT_L2 = "2";
-    private string COSNT_L3 = "3";
+    private int CONST_SUCCEED = 0;
+    private int CONST_FAILURE = 1;
+    private string CONST_L1 = "1";
+    private string CONST_L2 = "2";
+    private string CONST_L3 = "3";
 
 
     //下載
